@@ -277,18 +277,21 @@ namespace ComponentAce.Barcoding
                                     float barcodeWidth, float barcodeHeight)
         {
             SizeF textSize = g.MeasureString(value, font);//the size of one character
-            //'<' sign
-            PointF p = new PointF(barcodeTopLeft.X - 1.5f * textSize.Width / 8, barcodeTopLeft.Y + barcodeHeight - 5*textSize.Height/6);
-            g.DrawString("<", font, new SolidBrush(textColor), p);
-            //left text
-            p = new PointF(barcodeTopLeft.X + (barcodeWidth - textSize.Width) / 4, barcodeTopLeft.Y + barcodeHeight - 5 * textSize.Height / 6);
-            g.DrawString(value.Substring(0,4), font, new SolidBrush(textColor), p);
-            //right text
-            p = new PointF(barcodeTopLeft.X + 3 * barcodeWidth / 4 - textSize.Width / 4, barcodeTopLeft.Y + barcodeHeight - 5 * textSize.Height / 6);
-            g.DrawString(value.Substring(4,value.Length - 4), font, new SolidBrush(textColor), p);
-            //'>' sign
-            p = new PointF(barcodeTopLeft.X + barcodeWidth, barcodeTopLeft.Y + barcodeHeight - 5 * textSize.Height / 6);
-            g.DrawString(">", font, new SolidBrush(textColor), p);
+            using (Brush brush = new SolidBrush(textColor))
+            {
+                //'<' sign
+                PointF p = new PointF(barcodeTopLeft.X - 1.5f * textSize.Width / 8, barcodeTopLeft.Y + barcodeHeight - 5*textSize.Height/6);
+                g.DrawString("<", font, brush, p);
+                //left text
+                p = new PointF(barcodeTopLeft.X + (barcodeWidth - textSize.Width) / 4, barcodeTopLeft.Y + barcodeHeight - 5 * textSize.Height / 6);
+                g.DrawString(value.Substring(0,4), font, brush, p);
+                //right text
+                p = new PointF(barcodeTopLeft.X + 3 * barcodeWidth / 4 - textSize.Width / 4, barcodeTopLeft.Y + barcodeHeight - 5 * textSize.Height / 6);
+                g.DrawString(value.Substring(4,value.Length - 4), font, brush, p);
+                //'>' sign
+                p = new PointF(barcodeTopLeft.X + barcodeWidth, barcodeTopLeft.Y + barcodeHeight - 5 * textSize.Height / 6);
+                g.DrawString(">", font, brush, p);
+            }
 
             // The size returned is the measured size of the whole value string.
             return textSize;

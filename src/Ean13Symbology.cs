@@ -203,11 +203,13 @@ namespace ComponentAce.Barcoding
                                               float barcodeWidth, float barcodeHeight)
         {
             SizeF textSize = g.MeasureString(value, font);
-            Brush brush = new SolidBrush(textColor);
             float y = barcodeTopLeft.Y + barcodeHeight - 5 * textSize.Height / 6;
-            g.DrawString(value.Substring(0, 1), font, brush, new PointF(barcodeTopLeft.X - 2 * textSize.Width / 13, y));
-            g.DrawString(value.Substring(1, 6), font, brush, new PointF(barcodeTopLeft.X + barcodeWidth / 4 - 3 * textSize.Width / 13, y));
-            g.DrawString(value.Substring(7, 6), font, brush, new PointF(barcodeTopLeft.X + 3 * barcodeWidth / 4 - 3 * textSize.Width / 13, y));
+            using (Brush brush = new SolidBrush(textColor))
+            {
+                g.DrawString(value.Substring(0, 1), font, brush, new PointF(barcodeTopLeft.X - 2 * textSize.Width / 13, y));
+                g.DrawString(value.Substring(1, 6), font, brush, new PointF(barcodeTopLeft.X + barcodeWidth / 4 - 3 * textSize.Width / 13, y));
+                g.DrawString(value.Substring(7, 6), font, brush, new PointF(barcodeTopLeft.X + 3 * barcodeWidth / 4 - 3 * textSize.Width / 13, y));
+            }
             return textSize;
         }
         #endregion

@@ -100,7 +100,8 @@ namespace ComponentAce.Barcoding
             float areaHeight = size.Height - barcodeMargins.Top - barcodeMargins.Bottom;
             drawnWidth = areaWidth + barcodeMargins.Left + barcodeMargins.Right;
 
-            g.FillRectangle(new SolidBrush(spaceColor), topLeft.X, topLeft.Y, drawnWidth, size.Height);
+            using (Brush background = new SolidBrush(spaceColor))
+                g.FillRectangle(background, topLeft.X, topLeft.Y, drawnWidth, size.Height);
             PointF areaTopLeft = new PointF(topLeft.X + barcodeMargins.Left, topLeft.Y + barcodeMargins.Top);
             SizeF text = DrawCodeText(g, areaTopLeft, value + checksumToDisplay, options.TextFont, barColor, spaceColor, areaWidth, areaHeight);
             DrawRow(g, areaTopLeft, bars.ToArray(), barWidth, options.BarRatio, areaHeight - text.Height, barColor, spaceColor);
@@ -123,7 +124,8 @@ namespace ComponentAce.Barcoding
         {
             SizeF textSize = g.MeasureString(value, font);
             PointF p = new PointF(barcodeTopLeft.X + (barcodeWidth - textSize.Width) / 2, barcodeTopLeft.Y + barcodeHeight - textSize.Height);
-            g.DrawString(value, font, new SolidBrush(textColor), p);
+            using (Brush brush = new SolidBrush(textColor))
+                g.DrawString(value, font, brush, p);
             return textSize;
         }
 
@@ -132,15 +134,15 @@ namespace ComponentAce.Barcoding
         /// </summary>
         protected virtual void DrawRow(Graphics g, PointF pos, Bar[] bars, float barWidth, int barRatio, float height, Color barColor, Color backGroundColor)
         {
-            Brush brush = new SolidBrush(barColor);
             float x = pos.X;
-            foreach (Bar bar in bars)
-            {
-                float width = GetModules(bar, barRatio) * barWidth;
-                if (bar.BarType == BarType.Bar)
-                    g.FillRectangle(brush, x, pos.Y + bar.TopIndent * height, width, bar.RelativeHeight * height);
-                x += width;
-            }
+            using (Brush brush = new SolidBrush(barColor))
+                foreach (Bar bar in bars)
+                {
+                    float width = GetModules(bar, barRatio) * barWidth;
+                    if (bar.BarType == BarType.Bar)
+                        g.FillRectangle(brush, x, pos.Y + bar.TopIndent * height, width, bar.RelativeHeight * height);
+                    x += width;
+                }
         }
     }
 }

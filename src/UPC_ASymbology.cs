@@ -78,23 +78,26 @@ namespace ComponentAce.Barcoding
 		protected override SizeF DrawCodeText(Graphics g, PointF barcodeTopLeft, string value, Font font, Color textColor, Color backgroundColor, float barcodeWidth, float barcodeHeight)
 		{
 			SizeF textSize = g.MeasureString(value, font);
-			// The text sits 5/6 of a text height above the bottom, so it overlaps the bars. The
-			// first digit starts left of the area by 2/13 of the full text width.
-			PointF textTopLeft = new PointF(barcodeTopLeft.X - 2 * textSize.Width / 13, barcodeTopLeft.Y + barcodeHeight - 5 * textSize.Height / 6);
-			g.DrawString(value.Substring(0,1), font, new SolidBrush(textColor), textTopLeft);
+			using (Brush brush = new SolidBrush(textColor))
+			{
+				// The text sits 5/6 of a text height above the bottom, so it overlaps the bars. The
+				// first digit starts left of the area by 2/13 of the full text width.
+				PointF textTopLeft = new PointF(barcodeTopLeft.X - 2 * textSize.Width / 13, barcodeTopLeft.Y + barcodeHeight - 5 * textSize.Height / 6);
+				g.DrawString(value.Substring(0,1), font, brush, textTopLeft);
 
-			textTopLeft = new PointF(barcodeTopLeft.X + (barcodeWidth - textSize.Width) / 4, barcodeTopLeft.Y + barcodeHeight - 5 * textSize.Height / 6);
-			// "036000291452" prints as 0, 36000, 29145 and 2, with digits 1..5 in the left half.
-			g.DrawString(value.Substring(1,5), font, new SolidBrush(textColor), textTopLeft);
+				textTopLeft = new PointF(barcodeTopLeft.X + (barcodeWidth - textSize.Width) / 4, barcodeTopLeft.Y + barcodeHeight - 5 * textSize.Height / 6);
+				// "036000291452" prints as 0, 36000, 29145 and 2, with digits 1..5 in the left half.
+				g.DrawString(value.Substring(1,5), font, brush, textTopLeft);
 
-			textTopLeft = new PointF(barcodeTopLeft.X + 3 * barcodeWidth / 4 - textSize.Width / 4, barcodeTopLeft.Y + barcodeHeight - 5 * textSize.Height / 6);
-			// Length-7 takes five characters from a twelve-character string and stops before the
-			// last digit.
-			g.DrawString(value.Substring(6,value.Length-7), font, new SolidBrush(textColor), textTopLeft);
+				textTopLeft = new PointF(barcodeTopLeft.X + 3 * barcodeWidth / 4 - textSize.Width / 4, barcodeTopLeft.Y + barcodeHeight - 5 * textSize.Height / 6);
+				// Length-7 takes five characters from a twelve-character string and stops before the
+				// last digit.
+				g.DrawString(value.Substring(6,value.Length-7), font, brush, textTopLeft);
 
-			textTopLeft = new PointF(barcodeTopLeft.X + barcodeWidth + textSize.Width / 26, barcodeTopLeft.Y + barcodeHeight - 5 * textSize.Height / 6);
-			// Needs at least twelve characters; a shorter string throws here.
-			g.DrawString(value.Substring(11,1), font, new SolidBrush(textColor), textTopLeft);
+				textTopLeft = new PointF(barcodeTopLeft.X + barcodeWidth + textSize.Width / 26, barcodeTopLeft.Y + barcodeHeight - 5 * textSize.Height / 6);
+				// Needs at least twelve characters; a shorter string throws here.
+				g.DrawString(value.Substring(11,1), font, brush, textTopLeft);
+			}
 
 			return textSize;
 		}

@@ -99,11 +99,13 @@ namespace ComponentAce.Barcoding
         protected override SizeF DrawCodeText(Graphics g, PointF barcodeTopLeft, string value, Font font, Color textColor, Color backgroundColor, float barcodeWidth, float barcodeHeight)
         {
             SizeF textSize = g.MeasureString(value, font);
-            Brush brush = new SolidBrush(textColor);
             float y = barcodeTopLeft.Y + barcodeHeight - 5 * textSize.Height / 6;
-            g.DrawString(value.Substring(0, 1), font, brush, new PointF(barcodeTopLeft.X - 2 * textSize.Width / 13, y));
-            g.DrawString(value.Substring(1, 6), font, brush, new PointF(barcodeTopLeft.X + barcodeWidth / 2 - 3 * textSize.Width / 8, y));
-            g.DrawString(value.Substring(7, 1), font, brush, new PointF(barcodeTopLeft.X + barcodeWidth + textSize.Width / 26, y));
+            using (Brush brush = new SolidBrush(textColor))
+            {
+                g.DrawString(value.Substring(0, 1), font, brush, new PointF(barcodeTopLeft.X - 2 * textSize.Width / 13, y));
+                g.DrawString(value.Substring(1, 6), font, brush, new PointF(barcodeTopLeft.X + barcodeWidth / 2 - 3 * textSize.Width / 8, y));
+                g.DrawString(value.Substring(7, 1), font, brush, new PointF(barcodeTopLeft.X + barcodeWidth + textSize.Width / 26, y));
+            }
             return textSize;
         }
         #endregion Implementation

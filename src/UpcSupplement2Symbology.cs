@@ -238,7 +238,8 @@ namespace ComponentAce.Barcoding
 			textSize = g.MeasureString(value, font);
 			// Centred horizontally at the top of the barcode area.
 			PointF textTopLeft = new PointF(barcodeTopLeft.X + (barcodeWidth - textSize.Width) / 2, barcodeTopLeft.Y);
-			g.DrawString(value, font, new SolidBrush(textColor), textTopLeft);
+			using (Brush brush = new SolidBrush(textColor))
+				g.DrawString(value, font, brush, textTopLeft);
 			return textSize;
 		}
 

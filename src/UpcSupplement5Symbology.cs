@@ -278,7 +278,8 @@ namespace ComponentAce.Barcoding
 			// Centred over the bars: with an area 100 wide and text 40 wide, the text starts 30 to
 			// the right of the left edge.
 			PointF textTopLeft = new PointF(barcodeTopLeft.X + (barcodeWidth - textSize.Width) / 2, barcodeTopLeft.Y);
-			g.DrawString(value, font, new SolidBrush(textColor), textTopLeft);
+			using (Brush brush = new SolidBrush(textColor))
+				g.DrawString(value, font, brush, textTopLeft);
 			return textSize;
 		}
 
