@@ -4,6 +4,9 @@ using ComponentAce.Barcoding;
 using Xunit;
 using ZXing;
 
+// libgdiplus measures and draws text through Pango, which is not safe from several threads at once.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 /// <summary>
 /// Draws a barcode to a bitmap and reads it back, with a decoder or as its bar pattern.
 /// </summary>
