@@ -49,7 +49,7 @@ namespace ComponentAce.Barcoding
         {
             List<int> res = new List<int>();
             if (symbologyOptions.TelepenEncodingMode == TelepenEncodingMode.Ascii) 
-                foreach(string symbol in symbols) res.Add((int)symbol[0]);
+                foreach(string symbol in symbols) res.Add(symbol[0]);
             else
                 for (int i = 1; i < symbols.Count; i += 2)
                     res.Add((byte)(byte.Parse(symbols[i - 1] + symbols[i])+27));
@@ -65,9 +65,7 @@ namespace ComponentAce.Barcoding
             int zeros = 0;
             foreach (char c in bitStr) if (c == '0') zeros++;
             if (zeros % 2 != 0) return false;
-            int[] code = CodeBitStr(bitStr);
-            if (code == null) return false;
-            return true;
+            return CodeBitStr(bitStr) != null;
         }
 
         /// <summary>
@@ -76,14 +74,13 @@ namespace ComponentAce.Barcoding
         /// </summary>
         static int[] GetSymbolCode(int symbol)
         {            
-            int[] code;
             StringBuilder binarySymbol = new StringBuilder(Convert.ToString(symbol,2));
             if (binarySymbol.Length < 8) binarySymbol.Insert(0, new string('0',8-binarySymbol.Length));
-            bool shift = false;
-            foreach (char c in binarySymbol.ToString()) if (c == '1') shift = !shift; 
+            bool oddParity = false;
+            foreach (char c in binarySymbol.ToString()) if (c == '1') oddParity = !oddParity; 
             // When the low bit is 1, the last character is left out of the suffix check below.
             int limit = binarySymbol[binarySymbol.Length - 1] == '0' ? 0 : 1;
-            if (shift) binarySymbol[0]='1';
+            if (oddParity) binarySymbol[0]='1';
             //replace
             binarySymbol.Replace("01010011", "6");
             // Groups are replaced from the right only when both the prefix and the suffix stay
@@ -102,8 +99,7 @@ namespace ComponentAce.Barcoding
                         if (i + 1 >= binarySymbol.Length || 
                             CanEncodeBitSubstring(binarySymbol.ToString(i + 1, binarySymbol.Length - (i + 1)-limit)))
                         { binarySymbol.Replace("0110", "5", i - 3, 4); i -= 3; }
-            code = CodeBitStr(binarySymbol.ToString());
-            return code;
+            return CodeBitStr(binarySymbol.ToString());
         }
 
         /// <summary>
@@ -133,9 +129,9 @@ namespace ComponentAce.Barcoding
                     if (i<symbolBinary.Length-1 && i>0)
                         if (symbolBinary[i + 1] == '1' && symbolBinary[i-1]=='0')
                         {
-                            bool noNotZero = false;
-                            for (int j = i - 2; j >= 0; j--) if (symbolBinary[j] == '0') noNotZero = true;
-                            if (!noNotZero) break;
+                            bool zeroFound = false;
+                            for (int j = i - 2; j >= 0; j--) if (symbolBinary[j] == '0') zeroFound = true;
+                            if (!zeroFound) break;
                         }
                     res.AddRange(codes[0]); bitStr.Length = 0;
                     break;
@@ -145,8 +141,7 @@ namespace ComponentAce.Barcoding
                     // bits can form "010" instead.
                     if (i != 0 && symbolBinary[i - 1] == '0')
                     {
-                        bool res2; if(i>1) res2 = CanEncodeBitSubstring(symbolBinary.Substring(0,i-1)); else res2=true;
-                        if(res2) break;
+                        if(i<=1 || CanEncodeBitSubstring(symbolBinary.Substring(0,i-1))) break;
                     }
                     res.AddRange(codes[3]);
                     bitStr.Length = 0;
@@ -270,16 +265,15 @@ namespace ComponentAce.Barcoding
 
         protected override bool InternalCanCode(StringCollection value, SymbologyOptions symbologyOptions)
         {
-            string s;
             if (symbologyOptions.TelepenEncodingMode == TelepenEncodingMode.Ascii)
             {
                 // Only the first character of each symbol is checked, so values above 127 are
                 // rejected.
-                foreach (string symbol in value) { s = symbol; if (s[0] > 127) return false; }
+                foreach (string symbol in value) if (symbol[0] > 127) return false;
             }
             else
             {
-                foreach (string symbol in value) { s = symbol; if (!Char.IsDigit(s[0])) return false; }
+                foreach (string symbol in value) if (!Char.IsDigit(symbol[0])) return false;
             }
             return true;
         }
