@@ -118,7 +118,7 @@ namespace ComponentAce.Barcoding
 			foreach(int index in code)
 			{
 				// Returns references to the shared codeBar objects.
-				bars.Add((Bar)UpcSupplement2Symbology.codeBar[index]);
+				bars.Add(UpcSupplement2Symbology.codeBar[index]);
 			}
 			return bars.ToArray();
 		}

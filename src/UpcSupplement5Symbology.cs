@@ -129,7 +129,7 @@ namespace ComponentAce.Barcoding
 			foreach(int index in code)
 			{
 				// The array holds the same Bar objects as codeBar, not copies.
-				bars.Add((Bar)UpcSupplement5Symbology.codeBar[index]);
+				bars.Add(UpcSupplement5Symbology.codeBar[index]);
 			}
 			return bars.ToArray();
 		}
