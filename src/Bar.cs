@@ -1,7 +1,7 @@
 namespace ComponentAce.Barcoding
 {
     /// <summary>
-    /// Represents a bar typ type.
+    /// Represents a bar or a space of a pattern.
     /// </summary>
     internal class Bar
     {

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Collections.Specialized;
 
 namespace ComponentAce.Barcoding
@@ -136,7 +137,7 @@ namespace ComponentAce.Barcoding
         protected override int[] GetCodeSymbols(StringCollection value, SymbologyOptions symbologyOptions)
         {
             if (!InternalCanCode(value, symbologyOptions)) throw new IncorrectBarcodeValueException("The current symbology cannot code this value.", GetAcceptableValuesRule());
-            System.Collections.Generic.List<int> result = new System.Collections.Generic.List<int>();
+            List<int> result = new List<int>();
             result.Add(43);
             foreach (string symbol in value)
                 if (symbol != "*")

@@ -144,7 +144,7 @@ namespace ComponentAce.Barcoding
             return checksum;
         }
         /// <summary>
-        /// returns the values of the values of data
+        /// returns the values of the data
         /// </summary>
         /// <param name="data"></param>
         /// <returns></returns>
